@@ -56,6 +56,8 @@ public class CrossPromotion : MonoBehaviour
     public GameObject tutPanel;
     public GameObject ratePanel;
 
+    public string promoUrl = "https://promo.example/crosspromotion/ads.json";
+
     IEnumerator DownloadJson(string mainurl)
     {
         string rawJson = string.Empty;
@@ -141,7 +143,7 @@ public class CrossPromotion : MonoBehaviour
 
         if (currentCount < 4 && !tutPanel.activeSelf && !ratePanel.activeSelf)
         {
-            StartCoroutine(DownloadJson("https://promo.example/crosspromotion/ads.json"));
+            StartCoroutine(DownloadJson(promoUrl));
         }
         else
         {
