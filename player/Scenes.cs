@@ -275,7 +275,7 @@ public static class Scenes
         lang.alertViewText3 = new[] { Label("profText3", lang.alertView3.transform, "A dinosaur is hungry, feed it!") };
         Click("hideProf", profPanel.transform, prof.hideProf);
 
-        GameObject wheelPanel = Panel("wheelPanel", canvas);
+        GameObject wheelPanel = Panel("wheelPanel", canvas, false);
         menu.wheelPanel = wheelPanel;
         gs.wheelRectTransform = (RectTransform)Make("wheel", wheelPanel.transform, typeof(RectTransform)).transform;
         Button spin = Click("spinButton", wheelPanel.transform, ads.spinButtonClick);

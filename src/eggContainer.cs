@@ -193,12 +193,12 @@ public class eggContainer : MonoBehaviour
         // Loads by the saved name from Resources/eggs/Materials. A name with no matching asset
         // gives a null material.
         egg.GetComponent<Renderer>().material = Resources.Load("eggs/Materials/" + currentMaterial) as Material;
+        CheckMaterial();
     }
 
     public void CheckMaterial()
     {
-        // currentMaterial is empty at Start unless it is set first, so this only flags an empty
-        // egg when the field already matches.
+        // Flags an empty egg once the saved material is loaded; it never clears the flag.
         if (currentMaterial == emptyMaterial.name)
         {
             isEmptyEgg = true;

@@ -56,8 +56,8 @@ public class eggPet {
     }
 
     public void tapEvent(int allvalue, bool withoutSound = false, bool lite = false) {
-        totalTap = PlayerPrefs.GetInt("totalTap", 0);
-        PlayerPrefs.SetInt("totalTap", totalTap + allvalue);
+        totalTap = PlayerPrefs.GetInt("totalTap", 0) + allvalue;
+        PlayerPrefs.SetInt("totalTap", totalTap);
 
         // A lite tap only adds to the lifetime total and leaves the egg untouched.
         if (lite) return;

@@ -1,14 +1,18 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts scenes as the player does, on fresh PlayerPrefs in a file of the tests' own.</summary>
+/// <summary>Starts scenes as the player does, on PlayerPrefs in a file of the tests' own.</summary>
 static class Game
 {
+    public static StringWriter Log = new StringWriter();
+
     [ModuleInitializer]
     internal static void Setup()
     {
@@ -17,12 +21,22 @@ static class Game
         Scenes.Register();
     }
 
-    public static void Start(string scene = "loading", bool fresh = true)
+    /// <summary>Starts the scene; prefs ("key=value") are saved first, on fresh PlayerPrefs unless kept.</summary>
+    public static void Start(string scene = "loading", bool fresh = true, params string[] prefs)
     {
         if (fresh) PlayerPrefs.DeleteAll();
+        foreach (string p in prefs) PlayerPrefs.SetString(p.Substring(0, p.IndexOf('=')), p.Substring(p.IndexOf('=') + 1));
+        Log = new StringWriter();
+        Console.SetOut(Log);
         Engine.errors.Clear();
         Engine.LoadScene(scene);
         Engine.Frame();
+    }
+
+    /// <summary>A later start of the game, with the first egg chosen.</summary>
+    public static void Later(params string[] prefs)
+    {
+        Start("loading", true, new[] { "firstLoad=1", "starts_count=2", "eggMaterial=egg_free1" }.Concat(prefs).ToArray());
     }
 
     public static void Run(params string[] commands)
@@ -32,4 +46,8 @@ static class Game
     }
 
     public static GameObject Find(string name) { return GameObject.Find(name); }
+    public static T Get<T>(string name) { return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<T>(true)).First(c => ((Component)(object)c).name == name); }
+    public static string Text(string name) { return Get<Text>(name).text; }
+    public static string Ago(double minutes) { return DateTime.Now.AddMinutes(-minutes).ToString(); }
+    public static gameScript Script { get { return Get<gameScript>("game"); } }
 }

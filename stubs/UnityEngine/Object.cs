@@ -31,6 +31,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             Engine.holding++;
             GameObject copy = source.Copy(null, true);
+            copy.name = source.name + "(Clone)";
             Engine.holding--;
             Engine.Activate(copy);
             if (original is Component c) return (T)(Object)copy.GetComponent(c.GetType());
