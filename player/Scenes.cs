@@ -101,10 +101,9 @@ public static class Scenes
         At(cam, -243f, 222.2f, -1.3f);
         Make("EventSystem").AddComponent<EventSystem>();
         Make("mapHolderGO").tag = "mapHolderGO";
+        GameObject game = Make("game");
         Transform canvas = Make("Canvas", null, typeof(RectTransform)).transform;
         Transform sounds = Make("sounds").transform;
-
-        GameObject game = Make("game");
         eggContainer eggCon = game.AddComponent<eggContainer>();
         gameScript gs = game.AddComponent<gameScript>();
         AppodealScript ads = game.AddComponent<AppodealScript>();
@@ -163,7 +162,7 @@ public static class Scenes
         promo.promoUrl = Environment.GetEnvironmentVariable("PROMO_URL") ?? promo.promoUrl;
 
         // sounds: 0-5 taps, 6-12 dinosaurs, 13 click, 14 wheel win, 15 wheel tick, 16 new dino, 17 alert
-        string[] soundNames = { "tap1", "tap2", "tap3", "tap4", "tap5", "tap6", "dino1", "dino2", "dino3", "dino4", "dino5", "dino6", "dino7", "click", "wheelWin", "wheelTick", "newDino", "alert" };
+        string[] soundNames = { "tap1", "tap2", "tap3", "tap4", "tap5", "tap6", "roar1", "roar2", "roar3", "roar4", "roar5", "roar6", "roar7", "click", "wheelWin", "wheelTick", "newDino", "alert" };
         sound.sounds = soundNames.Select(n => Sound(n, sounds)).ToArray();
         sound.musics = new[] { Sound("gameMusic", sounds), Sound("ambience", sounds) };
         sound.soundSprite = new[] { Art("soundOn"), Art("soundOff") };

@@ -111,6 +111,7 @@ public class MainGameTests
         Game.Run("frames 1");
         Assert.Equal("Rexy", Game.Get<InputField>("DinoNameField").text);
         Assert.NotNull(Game.Find("Dino1Model"));
+        Assert.Contains("Social: report achievement1 100", Game.Log.ToString());
         Assert.True(Game.Script.touchActive);
         Assert.Equal("2_2000", PlayerPrefs.GetString("egg"));
         Game.Run("frames 1");
