@@ -539,7 +539,7 @@ public static class Scenes
         star.randomPLaces = new[] { new Vector3(-3f, 3f, 0), new Vector3(-2f, 1f, 0), new Vector3(2f, 3f, 0) };
         for (int n = 1; n <= 3; n++)
         {
-            TouchDetector2 bumper = Trigger<CircleCollider2D>("bumper" + n, -2f + 2f * n - 2f, 0.5f * n).gameObject.AddComponent<TouchDetector2>();
+            TouchDetector2 bumper = Trigger<CircleCollider2D>("bumper" + n, 1.5f * n - 3f, -1.5f).gameObject.AddComponent<TouchDetector2>();
             bumper.gameObject.AddComponent<SpriteRenderer>();
             bumper.sp1 = Art("bumperLit");
             bumper.sp2 = Art("bumper");

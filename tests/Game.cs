@@ -16,7 +16,9 @@ static class Game
     [ModuleInitializer]
     internal static void Setup()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "tests-" + Environment.ProcessId + ".prefs"));
+        string prefs = Path.Combine(Path.GetTempPath(), "tests-" + Environment.ProcessId + ".prefs");
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(prefs);
         Environment.SetEnvironmentVariable("PROMO_URL", "http://127.0.0.1:9/ads.json");
         Scenes.Register();
     }

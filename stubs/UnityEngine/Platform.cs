@@ -36,7 +36,8 @@ namespace UnityEngine
         public static Touch[] touches { get; private set; } = new Touch[0];
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
+        /// <summary>A touch holds mouse button 0 too, as on a phone.</summary>
+        public static bool GetMouseButton(int button) { return button == 0 && (held || touches.Length > 0); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
