@@ -136,11 +136,11 @@ public class MainGameTests
     public void AHungryDinosaurRaisesItsAlertAndBubbleAndFeedingFillsIt()
     {
         string now = DateTime.Now.ToString();
-        Game.Later("dino1=1__50_False_" + DateTime.Now.AddSeconds(-59) + "_" + DateTime.Now.AddSeconds(2), "dino2=2__100_False_" + now + "_" + DateTime.Now.AddSeconds(-3.5));
+        Game.Later("dino1=1__50_False_" + DateTime.Now.AddSeconds(-58.5) + "_" + DateTime.Now.AddSeconds(2), "dino2=2__100_False_" + now + "_" + DateTime.Now.AddSeconds(-3.5));
         Game.Run("click playButtonClick", "frames 5");
         Assert.InRange(int.Parse(Game.Text("eggCurrentTapText")), 96, 97);
         Assert.Equal("2 tap/sec", Game.Text("tapPerSecText"));
-        Thread.Sleep(1100);
+        Thread.Sleep(1600);
         Game.Run("frames 2");
         Assert.NotNull(Game.Find("alertView3"));
         Assert.NotNull(Game.Find("dinoBubble1"));
