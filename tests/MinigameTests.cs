@@ -55,6 +55,9 @@ public class MinigameTests
         Game.Run("place ball shotCounter", "frames 1", "place ball -4 4", "frames 1", "place ball shotCounter", "frames 1");
         Assert.Equal(1, Count("Analytics: Minigame01 - Shot"));
         Assert.Equal(Color.white, Game.Get<SpriteRenderer>("lane").color);
+        Game.Run("place ball BGmap_collide", "frames 1", "place ball dem1", "frames 1");
+        Assert.Equal(1, Count("Sound: hit"));
+        Assert.Equal(1, Count("Sound: bouncer"));
         Game.Run("place ball switch1", "frames 1", "place ball 1.5 -3.8", "touch 900 500", "touch 900 500");
         Assert.Equal(17f * 0.2f, Game.Get<Rigidbody2D>("ball").velocity.y, 3);
         Game.Run("click Menu", "frames 1");

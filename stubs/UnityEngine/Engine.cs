@@ -40,6 +40,8 @@ namespace UnityEngine
             return objects.Where(g => g && g.transform.parent == null).ToList();
         }
 
+        internal static bool HasScene(string name) { return scenes.ContainsKey(name); }
+
         internal static string SceneName(int buildIndex)
         {
             return scenes.First(s => s.Value.Key == buildIndex).Key;
@@ -338,7 +340,11 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { Engine.pendingScene = sceneName; }
+        public static void LoadScene(string sceneName)
+        {
+            if (Engine.HasScene(sceneName)) Engine.pendingScene = sceneName;
+            else Debug.Log("Scene '" + sceneName + "' couldn't be loaded: it is not in the build");
+        }
         public static void LoadScene(int sceneBuildIndex) { Engine.pendingScene = Engine.SceneName(sceneBuildIndex); }
         public static Scene GetActiveScene() { return Engine.activeScene; }
     }
