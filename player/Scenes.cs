@@ -80,11 +80,12 @@ public static class Scenes
         return c;
     }
 
-    static void MainCamera(float fov = 35f)
+    static GameObject MainCamera(float fov = 35f)
     {
         GameObject cam = Make("Main Camera");
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>().fieldOfView = fov;
+        return cam;
     }
 
     static void Music()
@@ -96,8 +97,7 @@ public static class Scenes
 
     static void Loading()
     {
-        MainCamera();
-        GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
+        GameObject cam = MainCamera();
         At(cam, -243f, 222.2f, -1.3f);
         Make("EventSystem").AddComponent<EventSystem>();
         Make("mapHolderGO").tag = "mapHolderGO";
@@ -466,8 +466,9 @@ public static class Scenes
         promo.ratePanel = reviewPanel;
 
         // small parts
-        Panel("newBadge", canvas).AddComponent<NewManager>().playerprefname = "newBadgeNotified";
-        GameObject.Find("newBadge").AddComponent<Button>().onClick.AddListener(GameObject.Find("newBadge").GetComponent<NewManager>().SetNotified);
+        NewManager badge = Panel("newBadge", canvas).AddComponent<NewManager>();
+        badge.playerprefname = "newBadgeNotified";
+        badge.gameObject.AddComponent<Button>().onClick.AddListener(badge.SetNotified);
         Text version = Label("versionText", canvas);
         version.gameObject.AddComponent<versionHandler>().versionDisplay = version;
         CloseAppAndroid close = Make("closeApp", canvas, typeof(RectTransform)).AddComponent<CloseAppAndroid>();
@@ -489,8 +490,7 @@ public static class Scenes
 
     static void Pinball()
     {
-        MainCamera(60f);
-        scoreSripct ss = Scores(GameObject.FindGameObjectWithTag("MainCamera"));
+        scoreSripct ss = Scores(MainCamera(60f));
         GameObject table = Make("pinball");
         PinballGame pg = table.AddComponent<PinballGame>();
         table.AddComponent<AudioSource>();
@@ -549,7 +549,7 @@ public static class Scenes
         pg.switch1 = Trigger<BoxCollider2D>("switch1", 3f, 4f).transform;
         pg.switch2 = Trigger<BoxCollider2D>("switch2", 4f, -3.5f).transform;
         foreach (Transform sw in new[] { pg.switch1, pg.switch2 }) sw.gameObject.AddComponent<switchScript>().myInterface = table;
-        Trigger<BoxCollider2D>("BGmap_collide", -5.5f, 0f, false).GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 14f);
+        Trigger<BoxCollider2D>("BGmap_collide", -5.5f, 0f, false).size = new Vector2(0.2f, 14f);
         Trigger<CircleCollider2D>("dem1", 1f, 2f, false);
         Music();
     }
@@ -611,8 +611,9 @@ public static class Scenes
         zone.bounciness = 0.9f;
         zone.tension = 0.1f;
         Trigger<BoxCollider2D>("wall", -5.5f, 0f, false).size = new Vector2(0.2f, 14f);
-        Trigger<BoxCollider2D>("metalWall", 5.5f, 0f, false).size = new Vector2(0.2f, 14f);
-        GameObject.Find("metalWall").tag = "metal";
+        BoxCollider2D metal = Trigger<BoxCollider2D>("metalWall", 5.5f, 0f, false);
+        metal.size = new Vector2(0.2f, 14f);
+        metal.tag = "metal";
         GameObject end = EndScreen(null, fd, null, out EndGame eg);
         game.endgameScr = fd.endgameScr = end;
         fd.scoreDisplay = eg.scoreDisplay;
@@ -625,8 +626,7 @@ public static class Scenes
 
     static void Cups()
     {
-        MainCamera(60f);
-        scoreSripct ss = Scores(GameObject.FindGameObjectWithTag("MainCamera"));
+        scoreSripct ss = Scores(MainCamera(60f));
         GameObject table = Make("cupMatcher");
         CupMatcher cm = table.AddComponent<CupMatcher>();
         table.AddComponent<AudioSource>();

@@ -162,7 +162,6 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return download.IsCompleted; } }
-        public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }
         public byte[] bytes { get { return download.IsCompletedSuccessfully ? download.Result : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return Texture2D.FromBytes(Path.GetFileNameWithoutExtension(url), bytes); } }

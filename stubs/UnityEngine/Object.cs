@@ -221,7 +221,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -246,8 +245,6 @@ namespace UnityEngine
                 if (value != null && value.gameObject.inScene != gameObject.inScene) Engine.MoveTree(gameObject, value.gameObject.inScene);
             }
         }
-
-        public void SetParent(Transform p) { parent = p; }
 
         public Vector3 position
         {
