@@ -496,9 +496,9 @@ public static class Scenes
         table.AddComponent<AudioSource>();
         pg.springSound = Clip("spring");
         pg.armSound = Clip("flipper");
-        pg.arm1 = At(Make("arm1"), 1.5f, -4f).transform;
+        pg.arm1 = At(Make("arm"), 1.5f, -4f).transform;
         pg.arm1.rotation = Quaternion.Euler(0, 0, 30f);
-        pg.arm2 = At(Make("arm2"), -1.5f, -4f).transform;
+        pg.arm2 = At(Make("arm"), -1.5f, -4f).transform;
         pg.arm2.rotation = Quaternion.Euler(0, 0, 330f);
         foreach (Transform arm in new[] { pg.arm1, pg.arm2 })
         {

@@ -1,7 +1,7 @@
 // Stand-in for the I2 Localization plugin (I2.Loc): loads Resources/I2Languages.csv (I2's CSV
-// layout), keeps the current language, translates terms, fills {[PARAM]} parameters and
-// re-localizes the Localize texts on a change. RTL glyph shaping is a renderer's work and is not
-// rebuilt.
+// layout), keeps the current language (in PlayerPrefs, over a restart), translates terms, fills
+// {[PARAM]} parameters and re-localizes the Localize texts on a change. RTL glyph shaping is a
+// renderer's work and is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,6 +63,7 @@ namespace I2.Loc
         public static List<ILocalizationParamsManager> ParamManagers = new List<ILocalizationParamsManager>();
         static string mCurrentLanguage;
         static bool changeCulture;
+        const string LanguageKey = "I2 Language";
 
         public static void UpdateSources()
         {
@@ -90,11 +91,17 @@ namespace I2.Loc
 
         public static string CurrentLanguage
         {
-            get { return mCurrentLanguage ?? (mCurrentLanguage = Source.mLanguages[0]); }
+            get
+            {
+                if (mCurrentLanguage != null) return mCurrentLanguage;
+                string kept = PlayerPrefs.GetString(LanguageKey);
+                return mCurrentLanguage = HasLanguage(kept) ? kept : Source.mLanguages[0];
+            }
             set
             {
                 if (!HasLanguage(value) || value == CurrentLanguage) return;
                 mCurrentLanguage = value;
+                PlayerPrefs.SetString(LanguageKey, value);
                 Debug.Log("Language: " + value);
                 if (changeCulture) SetCulture();
                 LocalizeAll(true);

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +16,11 @@ public class LanguageTests
         Assert.Equal(new[] { "English", "Español", "العربية" }, Game.Get<Dropdown>("languageDropdown").options.Select(o => o.text));
         Game.Run("select languageDropdown 1");
         Assert.Equal("Español", LocalizationManager.CurrentLanguage);
+        Assert.Equal("Idioma", Game.Text("languageTitle"));
+        typeof(LocalizationManager).GetField("mCurrentLanguage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        PlayerPrefs.Reload();
+        Game.Start("loading", false);
+        Game.Run("click settingsShow", "click OpenPanel", "frames 1");
         Assert.Equal("Idioma", Game.Text("languageTitle"));
         Assert.Equal(new[] { "Bajo", "Medio", "Alto" }, Game.Get<Dropdown>("qualityDropdown").options.Select(o => o.text));
         Game.Run("click ApplyLanguageالعربية");

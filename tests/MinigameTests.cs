@@ -16,10 +16,10 @@ public class MinigameTests
         Assert.Equal(-1.05f, Game.Find("spring").transform.localPosition.y, 3);
         Assert.Equal(1, Count("Sound: spring"));
         Game.Run("place ball switch1", "frames 1", "touch 900 500", "touch 900 500", "touch 900 500");
-        Assert.Equal(342f, Game.Find("arm1").transform.eulerAngles.z, 1);
+        Assert.Equal(342f, Game.Get<PinballGame>("pinball").arm1.eulerAngles.z, 1);
         Assert.Equal(1, Count("Sound: flipper"));
         Game.Run("frames 1");
-        Assert.Equal(354f, Game.Find("arm1").transform.eulerAngles.z, 1);
+        Assert.Equal(354f, Game.Get<PinballGame>("pinball").arm1.eulerAngles.z, 1);
         Game.Run("place ball bumper1", "frames 1");
         Assert.Equal("+10", Game.Text("scoreText"));
         Assert.Equal("bumperLit", Game.Get<SpriteRenderer>("bumper1").sprite.name);
@@ -59,6 +59,7 @@ public class MinigameTests
         Assert.Equal(1, Count("Sound: hit"));
         Assert.Equal(1, Count("Sound: bouncer"));
         Game.Run("place ball switch1", "frames 1", "place ball 1.5 -3.8", "touch 900 500", "touch 900 500");
+        Assert.Equal(2, Count("Sound: hit"));
         Assert.Equal(17f * 0.2f, Game.Get<Rigidbody2D>("ball").velocity.y, 3);
         Game.Run("click Menu", "frames 1");
         Assert.Equal("loading", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
