@@ -120,15 +120,16 @@ public class KenelPanelController : MonoBehaviour {
 		_KenelManager = gs.currentNewDino;
 		
 		// No particeSelfDestroy is added here; the instance is removed through spawnedFx by
-		// LoadDinoName or ClosePanel.
+		// LoadDinoName, ClosePanel or the next effect.
+		Destroy(spawnedFx);
 		spawnedFx = Instantiate(DNAfx, gs.currentNewDino.particleSpawn.transform.position, Quaternion.Euler(-90,0,0)) as GameObject;
 		spawnedFx.transform.parent = gs.currentNewDino.particleSpawn.transform;
 	}
 	
 	public void SpawnParticle()
 	{
-		// Each call replaces the spawnedFx reference, so only the newest instance is reached by
-		// LoadDinoName or ClosePanel.
+		// The previous instance is destroyed before spawnedFx is replaced, so none is left behind.
+		Destroy(spawnedFx);
 		spawnedFx = Instantiate(DNAfx, gs.currentView.particleSpawn.transform.position, Quaternion.Euler(-90,0,0)) as GameObject;
 		spawnedFx.transform.parent = gs.currentView.particleSpawn.transform;
 

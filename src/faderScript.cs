@@ -28,11 +28,12 @@ public class faderScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// With plus set during an active fade, the lists are appended so both transitions happen at
-    /// one midpoint. Otherwise the lists replace the old ones and the fade restarts.
+    /// With plus set while idle or before an active fade's midpoint, the lists are appended so both
+    /// transitions happen at one midpoint. Otherwise the lists replace the old ones and the fade
+    /// restarts.
     /// </summary>
     public static void fadeNow(List<GameObject> t, List<GameObject> f, bool plus = false) {
-        if (plus && toFalse != null) {
+        if (plus && toFalse != null && counter < max / 2) {
             if (f.Count != 0)
                 toFalse.AddRange(f);
             if (t.Count != 0)
@@ -79,6 +80,8 @@ public class faderScript : MonoBehaviour {
             if (counter > max) {
                 faderImg.gameObject.SetActive(false);
                 counter = -1;
+                toFalse = new List<GameObject>();
+                toTrue = new List<GameObject>();
             }
         }
     }

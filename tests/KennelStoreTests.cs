@@ -77,6 +77,14 @@ public class KennelStoreTests
     }
 
     [Fact]
+    public void AnEggHatchedAtTheKennelLeavesNoEffectBehindOnceASkinIsChosen()
+    {
+        AtKennel("egg=2_1");
+        Game.Run("key A", "click LoadDNAPalette", "click DNA1Button", "frames 1");
+        Assert.Equal(0, Game.Find("station_2").transform.Find("particleSpawn").childCount);
+    }
+
+    [Fact]
     public void TheStoreDeclinesTheStarterPackAndATestsPaymentGrantsIt()
     {
         Game.Later();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using AppodealAds.Unity.Api;
 using UnityEngine;
@@ -116,6 +117,24 @@ public class MainGameTests
         Assert.Equal("2_2000", PlayerPrefs.GetString("egg"));
         Game.Run("frames 1");
         Assert.NotNull(Game.Find("eggSelectorPanel"));
+    }
+
+    [Fact]
+    public void AnAppendedFadeSwapsOnlyItsOwnObjectsEvenPastTheMiddle()
+    {
+        Game.Later();
+        GameObject shown = new GameObject("shown"), added = new GameObject("added"), late = new GameObject("late");
+        foreach (GameObject go in new[] { shown, added, late }) go.SetActive(false);
+        faderScript.fadeNow(new List<GameObject> { shown }, new List<GameObject>());
+        Game.Run("frames 160");
+        shown.SetActive(false);
+        faderScript.fadeNow(new List<GameObject> { added }, new List<GameObject>(), true);
+        Game.Run("frames 80");
+        Assert.True(added.activeSelf);
+        Assert.False(shown.activeSelf);
+        faderScript.fadeNow(new List<GameObject> { late }, new List<GameObject>(), true);
+        Game.Run("frames 80");
+        Assert.True(late.activeSelf);
     }
 
     [Fact]
