@@ -214,16 +214,20 @@ public class AppodealScript : MonoBehaviour, IRewardedVideoAdListener
         print("Rewarded Video opened");
     }
     /// <summary>
-    /// Closing grants nothing. Rewards come only from onRewardedVideoFinished.
+    /// Closing grants nothing. Rewards come only from onRewardedVideoFinished; a video closed
+    /// before it finished leaves no flag for the next one.
     /// </summary>
     public void onRewardedVideoClosed()
     {
         print("Rewarded Video closed");
         Debug.Log("onRewardedVideoClosed canSpin " + canSpin);
+        booster = false;
+        daily = false;
+        diamondReward = false;
     }
     /// <summary>
     /// Each flag is checked on its own and cleared after use, so one finished video pays every
-    /// pending reward.
+    /// reward asked for with it.
     /// </summary>
     public void onRewardedVideoFinished(int amount, string name)
     {

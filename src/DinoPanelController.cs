@@ -220,6 +220,7 @@ public class DinoPanelController : MonoBehaviour {
             currentDinoModel.gameObject.SetActive(true);
             DinoNameField.text = Dino5DefName;
             DinoNameDeftmp = Dino5DefName;
+            LoadNamesToKeyboard();
             _SocialManager.ReportAchievement5();
         }
         if(gs.newDinoID == 6) {

@@ -67,7 +67,7 @@ public class FieldDetect : MonoBehaviour {
 		set{
             shotsText.gameObject.GetComponent<Animator>().SetTrigger("bounce");
             shots = value;
-            shotsText.text ="3/"+shots;
+            shotsText.text =shots+"/3";
             counted++;
             if(counted==5)
             {

@@ -265,6 +265,7 @@ public class gameScript : MonoBehaviour {
       int modoaaaaont = PlayerPrefs.GetInt("minigamescore", 0);
       if (modoaaaaont > 0) {
           myEggPet.tapEvent(modoaaaaont, true);
+          saveEgg();
           PlayerPrefs.SetInt("minigamescore", 0);
             Debug.Log("jovairva " + modoaaaaont);
         }
@@ -881,11 +882,13 @@ public class gameScript : MonoBehaviour {
                            Debug.Log(" touched : " + raycastHit.collider.name + " " + raycastHit.collider.gameObject.tag);
                            string[] objtType = raycastHit.collider.gameObject.tag.Split('_');
                            
+                           // Only a station or the egg is focused; any other collider leaves the map as it is.
+                           if (objtType[0].Equals("station") || objtType[0].Equals("myEggPetGO")) {
+                               stateID = 2;
+                               StartCoroutine(CameraFocus(2));
                           
-                           stateID = 2;
-                           StartCoroutine(CameraFocus(2));
-                          
-                           SaveCam();
+                               SaveCam();
+                           }
 
 
                            if (selectedStation == -1)
@@ -1075,6 +1078,7 @@ public class gameScript : MonoBehaviour {
             _StatManager.GiftBoxExtraTaps(randomTap); // send analytics
 
             myEggPet.tapEvent(randomTap, false);
+            saveEgg();
 
             totalTappTextRefresh();
             eggTapTextManager.makeNewTapText(mapCamera.WorldToScreenPoint(myEggPet.eggGO.transform.position), "+" + (randomTap), false);
@@ -1130,6 +1134,7 @@ public class gameScript : MonoBehaviour {
         // The second argument passed here is true, as for the minigame score, unlike ordinary
         // taps.
         myEggPet.tapEvent(bigTap, true);
+        saveEgg();
         dailyBonusPanelGO.SetActive(false);
         totalTappTextRefresh();
         eggTapTextManager.makeNewTapText(mapCamera.WorldToScreenPoint(myEggPet.eggGO.transform.position), "+" + bigTap, false);
@@ -1139,6 +1144,7 @@ public class gameScript : MonoBehaviour {
     public void getDailyLittleBonus()
     {
         myEggPet.tapEvent(littleTap, true);
+        saveEgg();
         dailyBonusPanelGO.SetActive(false);
         totalTappTextRefresh();
         eggTapTextManager.makeNewTapText(mapCamera.WorldToScreenPoint(myEggPet.eggGO.transform.position), "+" + littleTap, false);
@@ -1440,10 +1446,16 @@ public class gameScript : MonoBehaviour {
             menuState = false;
             tapActive = true;
 
-            // Entering map view drops any focused station so that the next tap selects again.
+            // Entering map view drops any focused station, and disables its colliders, so that the
+            // next tap selects again.
             if (currentView != null)
             {
                 currentView = null;
+                if (selectedStation != -1) {
+                    for (int a = 0; a < stationAllColliders[selectedStation].Length; a++) {
+                        if (stationAllColliders[selectedStation][a] != null) { stationAllColliders[selectedStation][a].enabled = false; }
+                    }
+                }
                 selectedStation = -1;
 
             }

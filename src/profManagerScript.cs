@@ -17,11 +17,12 @@ public class profManagerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This drops the oldest queued entry and shows the panel. FixedUpdate calls it only while no
+	/// This shows the oldest queued entry's text on the panel and drops the entry. FixedUpdate calls it only while no
 	/// panel is active.
 	/// </summary>
 	void setNextProfText()
 	{
+		profText.text = nextProfText[0].text;
 		nextProfText.RemoveAt (0);
 
 		profGO.SetActive (true);

@@ -40,7 +40,7 @@ public class scoreSripct : MonoBehaviour {
         {
             shotsText.gameObject.GetComponent<Animator>().SetTrigger("bounce");
             shots = value;
-            shotsText.text = "3/"+shots;
+            shotsText.text = shots+"/3";
             counted += 1;
 
             if (counted == 5) {

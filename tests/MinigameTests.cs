@@ -71,7 +71,7 @@ public class MinigameTests
         Game.Start("bouncer");
         Game.Run("place ball field3", "wait 2.1");
         Assert.Equal("+100", Game.Text("scoreText"));
-        Assert.Equal("3/2", Game.Text("shotsText"));
+        Assert.Equal("2/3", Game.Text("shotsText"));
         Assert.Equal(new Vector3(4f, -4.5f, 0), Game.Find("ball").transform.position);
         Game.Run("place ball field1", "wait 1", "place ball 0 -3", "wait 2");
         Assert.Equal("+100", Game.Text("scoreText"));
