@@ -882,7 +882,8 @@ public class gameScript : MonoBehaviour {
                            Debug.Log(" touched : " + raycastHit.collider.name + " " + raycastHit.collider.gameObject.tag);
                            string[] objtType = raycastHit.collider.gameObject.tag.Split('_');
                            
-                           // Only a station or the egg is focused; any other collider leaves the map as it is.
+                           // Only a station or the egg is focused; any other collider leaves the map
+                           // as it is.
                            if (objtType[0].Equals("station") || objtType[0].Equals("myEggPetGO")) {
                                stateID = 2;
                                StartCoroutine(CameraFocus(2));

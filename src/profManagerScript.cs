@@ -17,8 +17,8 @@ public class profManagerScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This shows the oldest queued entry's text on the panel and drops the entry. FixedUpdate calls it only while no
-	/// panel is active.
+	/// This shows the oldest queued entry's text on the panel and drops the entry. FixedUpdate
+	/// calls it only while no panel is active.
 	/// </summary>
 	void setNextProfText()
 	{
