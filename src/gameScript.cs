@@ -262,12 +262,12 @@ public class gameScript : MonoBehaviour {
 
       // A positive minigame score is applied once as taps, then cleared so it is not added again
       // on the next start.
-      int modoaaaaont = PlayerPrefs.GetInt("minigamescore", 0);
-      if (modoaaaaont > 0) {
-          myEggPet.tapEvent(modoaaaaont, true);
+      int minigameScore = PlayerPrefs.GetInt("minigamescore", 0);
+      if (minigameScore > 0) {
+          myEggPet.tapEvent(minigameScore, true);
           saveEgg();
           PlayerPrefs.SetInt("minigamescore", 0);
-            Debug.Log("jovairva " + modoaaaaont);
+            Debug.Log("jovairva " + minigameScore);
         }
 
         eggCon.LoadMaterial();
@@ -549,10 +549,10 @@ public class gameScript : MonoBehaviour {
         for (int a = 0; a < 10; a++) {
             if (dinoPetArr[a] != null) {
                 bool readyForAutoTap = dinoPetArr[a].happyNow();
-                bool dinDylyEnergy = dinoPetArr[a].dinoUpdate();
+                bool dinoHasEnergy = dinoPetArr[a].dinoUpdate();
                 // The dinosaur was ready but has no energy, so the hungry alert is shown. This can
                 // repeat every step.
-                if (readyForAutoTap && !dinDylyEnergy)
+                if (readyForAutoTap && !dinoHasEnergy)
                 { //dino hungry now
                     _InGameLanguage.ShowAlertView3();
                 }
@@ -560,7 +560,7 @@ public class gameScript : MonoBehaviour {
 
 
                 //dino is work
-                if (dinDylyEnergy ) {
+                if (dinoHasEnergy ) {
                     
                     tapValue++;
                     if (dinoPetArr[a].autoTapNow()) {
@@ -569,7 +569,7 @@ public class gameScript : MonoBehaviour {
                 }
 
                 // dino bubble show
-                if (!dinDylyEnergy)
+                if (!dinoHasEnergy)
                 {
                     bool showBubNow = false;
                     //raycast from camera to dino
