@@ -208,9 +208,8 @@ public class CupMatcher : MonoBehaviour {
 
         // Only two cups trade target slots. The third keeps its slot.
         int temp = targetPos[firstCup];
-        int temp2 = targetPos[secondCup];
 
-        targetPos[firstCup] = temp2;
+        targetPos[firstCup] = targetPos[secondCup];
         targetPos[secondCup] = temp;
 
         List<float> directions = new List<float>();

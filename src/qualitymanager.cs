@@ -16,7 +16,7 @@ public class QualityManager : MonoBehaviour
     {
         // The quality level and the battery saver are restored from PlayerPrefs before the
         // selectors are drawn. Quality defaults to level 1.
-        qSet = (int)PlayerPrefs.GetInt("quality", 1);
+        qSet = PlayerPrefs.GetInt("quality", 1);
         QualitySettings.SetQualityLevel(qSet);
         batterysaver = PlayerPrefs.GetInt("batterysaver", 0);
         UpdateBS();

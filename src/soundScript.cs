@@ -126,10 +126,10 @@ public class soundScript : MonoBehaviour {
 			case soundScript.soundTypes.tap:
                     // The int Range excludes its upper bound, so the pick is always a valid index
                     // into the table.
-                    myself.sounds[randomTap[(int)(UnityEngine.Random.Range(0, randomTap.Length))]].Play();
+                    myself.sounds[randomTap[UnityEngine.Random.Range(0, randomTap.Length)]].Play();
                     break;
 			case soundScript.soundTypes.dino:
-                    myself.sounds[randomDino[(int)(UnityEngine.Random.Range(0, randomDino.Length))]].Play();
+                    myself.sounds[randomDino[UnityEngine.Random.Range(0, randomDino.Length)]].Play();
                     break;
 			}
 		    }
